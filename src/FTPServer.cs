@@ -107,14 +107,14 @@ namespace ZallaTra
                         var buffer = new byte[Math.Min(1024, state.UploadData.Length)];
                         var ms = new MemoryStream(state.UploadData);
 
-                        int j = 0;
+                        long j = 0;
                         while ((i = ms.Read(buffer, 0, buffer.Length)) != 0)
                         {
-                            // This is the share of bytes sent before this chunk. For 4096 bytes in
-                            // full chunks the reports are 0, 25, 50 and 75, then 100 below.
-                            int p = (int)Math.Floor(Math.Min(100, (double)(((double)(i * j) / (double)ms.Length) * 100)));
+                            // This is the share of bytes sent before this chunk, j. For 1500 bytes
+                            // the reports are 0 and 68, then 100 below.
+                            int p = (int)Math.Floor(Math.Min(100, (double)(((double)j / (double)ms.Length) * 100)));
                             stream.Write(buffer, 0, i);
-                            ++j;
+                            j += i;
                             if (state.ProgressCallback != null)
                             {
                                 state.ProgressCallback(state.Request, p);

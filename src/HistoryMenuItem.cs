@@ -1,5 +1,4 @@
 using System;
-using Touchless.Vision.Camera;
 using System.Windows.Forms;
 using System.Drawing.Imaging;
 using System.Drawing.Printing;
@@ -35,8 +34,8 @@ namespace ZallaTra
 
         void viewItem_Click(object sender, EventArgs e)
         {
-            // Hands the URL to the shell, which opens it with the default handler.
-            System.Diagnostics.Process.Start(this.URL);
+            // Hands the URL to the desktop, which opens it with the default handler.
+            Helpers.OpenUrl(this.URL);
         }
     }
 }

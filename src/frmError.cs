@@ -27,7 +27,7 @@ namespace ZallaTra
 			var postFormBuilder = new PostFormBuilder();
 			postFormBuilder.AddFields(dictionary);
 			postFormBuilder.End();
-			SettingsRequest.ErrorReportPath.Equals(string.Empty);
+			new WebClient { Headers = { { HttpRequestHeader.ContentType, postFormBuilder.ContentType } } }.UploadData(SettingsRequest.ErrorReportPath, postFormBuilder.GetBytes());
 			icon.ShowBalloonTip(1000, "Success", "The error has been reported and will be investigated by our developers", ToolTipIcon.Info);
 			DialogResult = DialogResult.OK;
 		}

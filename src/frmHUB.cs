@@ -59,13 +59,14 @@ namespace ZallaTra
             {
                 Rectangle r = ((DrawCrop)obj).Rectangle;
 
-                // The image is cut before the shapes are adjusted. Each shape inside the crop
-                // rectangle is then given the crop origin. For example, a crop at (100, 50) hands
-                // FixForCrop the values 100 and 50.
+                // The image is cut before the shapes are adjusted. Every shape is then given the
+                // crop origin, so each stays on what it marked. For example, a crop at (100, 50)
+                // hands FixForCrop the values 100 and 50.
                 m_panel.CropImage(r.X, r.Y, r.Width, r.Height);
 
-                foreach (DrawObject dobj in GraphicsList.GetShapesInRect(r))
+                for (int i = 0; i < graphicsList.Count; i++)
                 {
+                    DrawObject dobj = graphicsList[i];
                     // The crop shape itself is skipped. It is removed just below instead of being
                     // shifted.
                     if (dobj.GetType() != typeof(DrawCrop))
