@@ -59,7 +59,7 @@ namespace ZallaTra
 
         public void DrawHandles(Graphics g)
         {
-            using (Pen pen = new Pen(Color.Black) { DashStyle = DashStyle.Dash })
+            using (Pen pen = new Pen(Color.Gray) { DashStyle = DashStyle.Dash })
                 g.DrawRectangle(pen, HitArea);
         }
 

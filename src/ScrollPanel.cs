@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -14,6 +15,16 @@ namespace ZallaTra
             InternalBox = new PictureBox();
             InternalBox.SizeMode = PictureBoxSizeMode.AutoSize;
             Controls.Add(InternalBox);
+        }
+
+        /// <summary>
+        /// Mono's Invalidate(true) reaches only a control's own children, so a Refresh of the form
+        /// would leave the picture as it was; the box is invalidated with the panel's parent.
+        /// </summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            Parent.Invalidated += delegate { InternalBox.Invalidate(); };
         }
 
         public PictureBox InternalBox { get; private set; }
