@@ -36,10 +36,24 @@ namespace ZallaTra
 
     /// <summary>
     /// Uploads the image as PNG to the FTP folder, then adds its public address to the history,
-    /// copies it and shows it in a balloon
+    /// copies it and shows it in a balloon; the shares then open their page for it
     /// </summary>
     public class FTPUploadIntent : Intent
     {
+        private readonly string shareAddress;
+
+        public FTPUploadIntent()
+        {
+        }
+
+        /// <summary>
+        /// A share uploads, then opens this address with the link in place of {0}
+        /// </summary>
+        protected FTPUploadIntent(string shareAddress)
+        {
+            this.shareAddress = shareAddress;
+        }
+
         public override void Run(Image image, Program program)
         {
             using (MemoryStream ms = new MemoryStream())
@@ -66,7 +80,8 @@ namespace ZallaTra
                     program.History.MenuItems.Add(new HistoryMenuItem(fileName, url));
                     Helpers.CopyToClipboard(url);
                     program.TrayIcon.ShowBalloonTip(1000, "Uploaded", url, ToolTipIcon.Info);
-                    Uploaded(url);
+                    if (shareAddress != null)
+                        Helpers.OpenUrl(string.Format(shareAddress, Uri.EscapeDataString(url)));
                     program.RefreshHistory();
                 }),
                 (request, percentage) => program.OnUIThread(delegate
@@ -74,41 +89,33 @@ namespace ZallaTra
                     program.TrayIcon.Text = "Uploading " + percentage + "%";
                 }));
         }
-
-        protected virtual void Uploaded(string url)
-        {
-        }
     }
 
     public class EmailShareIntent : FTPUploadIntent
     {
-        protected override void Uploaded(string url)
+        public EmailShareIntent() : base("mailto:?body={0}")
         {
-            Helpers.OpenUrl("mailto:?body=" + Uri.EscapeDataString(url));
         }
     }
 
     public class FacebookShareIntent : FTPUploadIntent
     {
-        protected override void Uploaded(string url)
+        public FacebookShareIntent() : base("https://www.facebook.com/sharer/sharer.php?u={0}")
         {
-            Helpers.OpenUrl("https://www.facebook.com/sharer/sharer.php?u=" + Uri.EscapeDataString(url));
         }
     }
 
     public class TwitterShareIntent : FTPUploadIntent
     {
-        protected override void Uploaded(string url)
+        public TwitterShareIntent() : base("https://twitter.com/intent/tweet?url={0}")
         {
-            Helpers.OpenUrl("https://twitter.com/intent/tweet?url=" + Uri.EscapeDataString(url));
         }
     }
 
     public class RedditShareIntent : FTPUploadIntent
     {
-        protected override void Uploaded(string url)
+        public RedditShareIntent() : base("https://www.reddit.com/submit?url={0}")
         {
-            Helpers.OpenUrl("https://www.reddit.com/submit?url=" + Uri.EscapeDataString(url));
         }
     }
 }
