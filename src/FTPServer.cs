@@ -107,7 +107,7 @@ namespace ZallaTra
                         var buffer = new byte[Math.Min(1024, state.UploadData.Length)];
                         var ms = new MemoryStream(state.UploadData);
 
-                        long j = 0;
+                        int j = 0;
                         while ((i = ms.Read(buffer, 0, buffer.Length)) != 0)
                         {
                             // This is the share of bytes sent before this chunk, j. For 1500 bytes
