@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Drawing;
 using System.Reflection;
 using System.Threading;
@@ -29,6 +31,19 @@ namespace ZallaTra.Tests
         public static void Raise(Control control, string method, EventArgs e)
         {
             typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// Points $BROWSER, where xdg-open hands addresses, at a script that writes them to the
+        /// file returned
+        /// </summary>
+        public static string Browser()
+        {
+            string opened = Path.GetTempFileName();
+            File.WriteAllText(opened + ".sh", "#!/bin/sh\necho \"$1\" > " + opened + "\n");
+            Process.Start("chmod", "+x " + opened + ".sh").WaitForExit();
+            Environment.SetEnvironmentVariable("BROWSER", opened + ".sh");
+            return opened;
         }
 
         public static Bitmap Filled(Color color)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -87,10 +86,7 @@ namespace ZallaTra.Tests
         [Fact]
         public void EmailShareOpensAMailWithTheLink()
         {
-            string opened = Path.GetTempFileName();
-            File.WriteAllText(opened + ".sh", "#!/bin/sh\necho \"$1\" > " + opened + "\n");
-            Process.Start("chmod", "+x " + opened + ".sh").WaitForExit();
-            Environment.SetEnvironmentVariable("BROWSER", opened + ".sh");
+            string opened = Ui.Browser();
             Program program = new Program();
 
             new EmailShareIntent().Run(Ui.Filled(Color.Red), program);
@@ -98,6 +94,20 @@ namespace ZallaTra.Tests
 
             Assert.Equal("mailto:?body=" + Uri.EscapeDataString(Clipboard.GetText()), File.ReadAllText(opened).Trim());
             program.TrayIcon.Dispose();
+        }
+
+        [Fact]
+        public void HistoryItemViewOpensItsAddressAndCopyCopiesIt()
+        {
+            string opened = Ui.Browser();
+            HistoryMenuItem item = new HistoryMenuItem("a.png", "http://127.0.0.1:8000/a.png");
+
+            item.MenuItems[0].PerformClick();
+            Ui.WaitFor(() => File.ReadAllText(opened).Length > 0);
+            item.MenuItems[1].PerformClick();
+
+            Assert.Equal("http://127.0.0.1:8000/a.png", File.ReadAllText(opened).Trim());
+            Assert.Equal("http://127.0.0.1:8000/a.png", Clipboard.GetText());
         }
 
         [Fact]
