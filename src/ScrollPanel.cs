@@ -24,7 +24,9 @@ namespace ZallaTra
         protected override void OnParentChanged(EventArgs e)
         {
             base.OnParentChanged(e);
-            Parent.Invalidated += delegate { InternalBox.Invalidate(); };
+            // Disposing the form takes the panel out of its parent, which leaves Parent null.
+            if (Parent != null)
+                Parent.Invalidated += delegate { InternalBox.Invalidate(); };
         }
 
         public PictureBox InternalBox { get; private set; }
