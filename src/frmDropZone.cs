@@ -160,8 +160,8 @@ namespace ZallaTra
 		private void Init()
 		{
 			Size = new Size(250, 125);
-			// With a 1920x1040 working area, the 250x125 window is placed at (1660, 905).
-			Location = new Point(Screen.PrimaryScreen.WorkingArea.Width - Width - 10, Screen.PrimaryScreen.WorkingArea.Height - Height - 10);
+			// With a 1920x1040 working area at (0, 0), the 250x125 window is placed at (1660, 905).
+			Location = new Point(Screen.PrimaryScreen.WorkingArea.Right - Width - 10, Screen.PrimaryScreen.WorkingArea.Bottom - Height - 10);
 		}
 
 		private void tmrWatchMove_Tick(object sender, EventArgs e)

@@ -73,7 +73,9 @@ namespace ZallaTra
 					// only appends a note.
 					try
 					{
-						errorBody = errorBody + "\n\n" + new StreamReader(((WebException)Error).Response.GetResponseStream()).ReadToEnd();
+						using (WebResponse response = ((WebException)Error).Response)
+						using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+							errorBody = errorBody + "\n\n" + reader.ReadToEnd();
 					}
 					catch
 					{

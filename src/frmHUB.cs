@@ -411,17 +411,18 @@ namespace ZallaTra
         private void tabBtnWidth_Click(object sender, EventArgs e)
         {
             // The width is truncated to int for the dialog, so a width of 2.5 shows as 2.
-            frmWidthSelect wselect = new frmWidthSelect((int)currentPen.Width);
-
-            if (wselect.ShowDialog() == DialogResult.OK)
+            using (frmWidthSelect wselect = new frmWidthSelect((int)currentPen.Width))
             {
-                // A new pen keeps the current colour. Any selected shapes take the new width too.
-                currentPen = new Pen(new SolidBrush(currentPen.Color), wselect.PenWidth);
+                if (wselect.ShowDialog() == DialogResult.OK)
+                {
+                    // A new pen keeps the current colour. Any selected shapes take the new width too.
+                    currentPen = new Pen(new SolidBrush(currentPen.Color), wselect.PenWidth);
 
-                foreach (DrawObject d in GraphicsList.GetSelected())
-                    d.PenWidth = wselect.PenWidth;
+                    foreach (DrawObject d in GraphicsList.GetSelected())
+                        d.PenWidth = wselect.PenWidth;
 
-                Refresh();
+                    Refresh();
+                }
             }
         }
 
@@ -590,7 +591,8 @@ namespace ZallaTra
                 graphicsList.UnselectAll();
                 // The annotations are drawn straight onto the panel's own image, so they become
                 // pixels of it. Each read of this property draws them again.
-                graphicsList.Draw(Graphics.FromImage(m_panel.PanelImage));
+                using (Graphics g = Graphics.FromImage(m_panel.PanelImage))
+                    graphicsList.Draw(g);
 
                 return m_panel.PanelImage;
             }
