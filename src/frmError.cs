@@ -20,7 +20,7 @@ namespace ZallaTra
 			icon = ni;
 		}
 
-		private void btnClose_Click(object sender, EventArgs e)
+		private void btnSend_Click(object sender, EventArgs e)
 		{
 			var text = HttpUtility.HtmlEncode(errorBody);
 			var dictionary = new Dictionary<string, string> { { "error", text } };
@@ -92,7 +92,7 @@ namespace ZallaTra
 
 		private void InitializeComponent()
 		{
-			var componentResourceManager = new ComponentResourceManager(typeof(frmError));
+			var resources = new ComponentResourceManager(typeof(frmError));
 			btnSend = new Button();
 			lblMainText = new Label();
 			lblSubText = new Label();
@@ -103,34 +103,34 @@ namespace ZallaTra
 			btnDontSend = new Button();
 			SuspendLayout();
 			btnSend.ForeColor = Color.Black;
-			componentResourceManager.ApplyResources(btnSend, "btnSend");
+			resources.ApplyResources(btnSend, "btnSend");
 			btnSend.Name = "btnSend";
 			btnSend.UseVisualStyleBackColor = true;
-			btnSend.Click += btnClose_Click;
-			componentResourceManager.ApplyResources(lblMainText, "lblMainText");
+			btnSend.Click += btnSend_Click;
+			resources.ApplyResources(lblMainText, "lblMainText");
 			lblMainText.Name = "lblMainText";
-			componentResourceManager.ApplyResources(lblSubText, "lblSubText");
+			resources.ApplyResources(lblSubText, "lblSubText");
 			lblSubText.Name = "lblSubText";
-			componentResourceManager.ApplyResources(lblCopyError, "lblCopyError");
+			resources.ApplyResources(lblCopyError, "lblCopyError");
 			lblCopyError.Name = "lblCopyError";
 			lblCopyError.TabStop = true;
 			lblCopyError.LinkClicked += lblCopyError_LinkClicked;
-			componentResourceManager.ApplyResources(llErrorDetails, "llErrorDetails");
+			resources.ApplyResources(llErrorDetails, "llErrorDetails");
 			llErrorDetails.Name = "llErrorDetails";
 			llErrorDetails.TabStop = true;
 			llErrorDetails.LinkClicked += llErrorDetails_LinkClicked;
-			componentResourceManager.ApplyResources(rtbErrorDetails, "rtbErrorDetails");
+			resources.ApplyResources(rtbErrorDetails, "rtbErrorDetails");
 			rtbErrorDetails.Name = "rtbErrorDetails";
 			btnHide.ForeColor = Color.Black;
-			componentResourceManager.ApplyResources(btnHide, "btnHide");
+			resources.ApplyResources(btnHide, "btnHide");
 			btnHide.Name = "btnHide";
 			btnHide.UseVisualStyleBackColor = true;
 			btnHide.Click += btnHide_Click;
-			componentResourceManager.ApplyResources(btnDontSend, "btnDontSend");
+			resources.ApplyResources(btnDontSend, "btnDontSend");
 			btnDontSend.Name = "btnDontSend";
 			btnDontSend.UseVisualStyleBackColor = true;
 			btnDontSend.Click += btnDontSend_Click;
-			componentResourceManager.ApplyResources(this, "$this");
+			resources.ApplyResources(this, "$this");
 			AutoScaleMode = AutoScaleMode.Font;
 			Controls.Add(btnDontSend);
 			Controls.Add(btnHide);
