@@ -91,7 +91,7 @@ namespace ZallaTra
             this.Controls.Add(this.lblZallaTra);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.Name = "frmNag";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmFirstRun_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmNag_FormClosing);
             this.ResumeLayout(false);
             this.PerformLayout();
 

@@ -34,7 +34,7 @@ namespace ZallaTra
             this.Close();
         }
 
-        private void frmFirstRun_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmNag_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Runs on every close path, so the checkbox is saved whichever choice closed the
             // dialog.
