@@ -101,30 +101,30 @@ namespace ZallaTra
                     // response is requested below.
                     using (Stream stream = state.Request.EndGetRequestStream(ar))
                     {
-                        int i;
+                        int read;
                         // Chunks are at most 1024 bytes. An empty upload gets a zero-length
                         // buffer, writes nothing and still reports 100.
                         var buffer = new byte[Math.Min(1024, state.UploadData.Length)];
-                        var ms = new MemoryStream(state.UploadData);
+                        var data = new MemoryStream(state.UploadData);
 
-                        int j = 0;
-                        while ((i = ms.Read(buffer, 0, buffer.Length)) != 0)
+                        int sent = 0;
+                        while ((read = data.Read(buffer, 0, buffer.Length)) != 0)
                         {
-                            // This is the share of bytes sent before this chunk, j. For 1500 bytes
+                            // This is the share of bytes sent before this chunk. For 1500 bytes
                             // the reports are 0 and 68, then 100 below.
-                            int p = (int)Math.Floor(Math.Min(100, (double)(((double)j / (double)ms.Length) * 100)));
-                            stream.Write(buffer, 0, i);
-                            j += i;
+                            int percentage = (int)Math.Floor(Math.Min(100, (double)sent / data.Length * 100));
+                            stream.Write(buffer, 0, read);
+                            sent += read;
                             if (state.ProgressCallback != null)
                             {
-                                state.ProgressCallback(state.Request, p);
+                                state.ProgressCallback(state.Request, percentage);
                             }
                         }
                         if (state.ProgressCallback != null) 
                         {
                             state.ProgressCallback(state.Request, 100);
                         }
-                        ms.Close();
+                        data.Close();
                     }
                 }
 
