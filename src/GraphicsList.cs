@@ -49,7 +49,7 @@ namespace ZallaTra
                 {
                     // A text object's parent control is hidden too, so it stops showing once its
                     // entry is gone.
-                    if ((graphicsList[i] as DrawObject).GetType() == typeof(DrawText))
+                    if (graphicsList[i].GetType() == typeof(DrawText))
                     {
                         (graphicsList[i] as DrawText).Parent.Visible = false;
                     }
@@ -83,7 +83,7 @@ namespace ZallaTra
             {
                 if (((DrawObject)graphicsList[i]).Selected)
                 {
-                    selected.Add(((DrawObject)graphicsList[i]));
+                    selected.Add((DrawObject)graphicsList[i]);
                 }
             }
 
