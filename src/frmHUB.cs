@@ -13,13 +13,13 @@ namespace ZallaTra
     /// </summary>
     public class frmHUB : Form
     {
-        public frmHUB(Image i)
+        public frmHUB(Image image)
         {
             InitializeComponent();
 
             m_panel = new ScrollPanel();
             m_panel.Dock = DockStyle.Fill;
-            m_panel.PanelImage = i;
+            m_panel.PanelImage = image;
             // The handlers are attached to the inner picture box, not the panel, so mouse
             // positions arrive in the box's coordinates.
             m_panel.InternalBox.MouseDown += new MouseEventHandler(InternalBox_MouseDown);
@@ -27,7 +27,7 @@ namespace ZallaTra
             m_panel.InternalBox.MouseUp += new MouseEventHandler(InternalBox_MouseUp);
             m_panel.InternalBox.MouseMove += new MouseEventHandler(InternalBox_MouseMove);
             panelFill.Controls.Add(m_panel);
-            StatusLabel.Text = i.Size.ToString();
+            StatusLabel.Text = image.Size.ToString();
             chosenIntent = null;
 
             // Each tool goes in the slot of its ToolNum value, because the mouse handlers index
