@@ -91,12 +91,10 @@ namespace ZallaTra
 
 		private void hook_MouseUp(object sender, MouseEventArgs e)
 		{
-			e.Button.Equals(MouseButtons.Left);
 		}
 
 		private void hook_MouseDown(object sender, MouseEventArgs e)
 		{
-			e.Button.Equals(MouseButtons.Left);
 		}
 
 		private void AcceptDrag()
